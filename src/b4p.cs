@@ -209,15 +209,17 @@ try {
     timeFormat="HH:mm";
     tdRunning = Thread.CurrentThread;
 
-    // On the desktop the code base is a file URI, and GetDirectoryName leaves it as "file:\...";
-    // removing the 6-character prefix gives a plain directory. cPPC becomes "false" only when that
-    // prefix is present and the platform is not Windows CE.
+    // On the desktop the code base is a file URI, and GetDirectoryName leaves it as "file:\..." on
+    // Windows and "file:/..." under Mono elsewhere; removing the "file:\" or "file:" prefix gives a
+    // plain directory. cPPC becomes "false" only when the "file:\" prefix is present and the
+    // platform is not Windows CE.
     b4pdir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
     cPPC="true";
     if (b4pdir.StartsWith("file:\\")) {
         b4pdir=b4pdir.Remove(0,6);
         if (Environment.OSVersion.Platform!=PlatformID.WinCE) cPPC="false";
     }
+    else if (b4pdir.StartsWith("file:/")) b4pdir=b4pdir.Remove(0,5);
 
     var__main_args=args;
     autoScale=true;
