@@ -276,9 +276,7 @@ catch(Exception ex) {ShowError(ex, "__main_list1_selectionchanged");return "";}
 /// </summary>
 private string __main_button1_click() {
 string var__main_i = ""; string var__main_m = ""; string var__main_j = ""; try{ __main_list1.Items.Clear(); var__main_proc = __main_a.GetProcesses();
-// stop is Length-2, so the last element of the process array is never listed. With 5 names,
-// indices 0 to 3 are shown, and with 1 name none are.
-var__main_i = "0"; double stop = ((Array)var__main_proc).GetLength(0)-2; for (double step = double.Parse(var__main_i,b4p.cul); step <= stop; step++)
+var__main_i = "0"; double stop = ((Array)var__main_proc).GetLength(0)-1; for (double step = double.Parse(var__main_i,b4p.cul); step <= stop; step++)
 {__main_list1.Items.Add(((string[])var__main_proc)[(int)((var__main_i == "") ? 0 : double.Parse(var__main_i, b4p.cul))] ?? ""); var__main_i = (step + 1).ToString(cul);}
 // Every file access uses the key "_main_v". Hashtable.Add throws if the key is still present, so
 // the stream is closed and removed right after reading.
@@ -333,7 +331,7 @@ string var__main_m = ""; string var__main_i = ""; string var__main_j = ""; try{ 
  // the same name.
  if (htControls["__main_a"]!=null)CEnhancedObject.htShemotAzamim.Remove(htControls["__main_a"]);  __main_a = new dzHW.dzHW(); htControls["__main_a"]=__main_a;CEnhancedObject.htShemotAzamim[__main_a]="__main_a";
  var__main_proc = __main_a.GetProcesses();
-  var__main_i = "0"; stop = ((Array)var__main_proc).GetLength(0)-2; for (double step = double.Parse(var__main_i,b4p.cul); step <= stop; step++)
+  var__main_i = "0"; stop = ((Array)var__main_proc).GetLength(0)-1; for (double step = double.Parse(var__main_i,b4p.cul); step <= stop; step++)
 {__main_list1.Items.Add(((string[])var__main_proc)[(int)((var__main_i == "") ? 0 : double.Parse(var__main_i, b4p.cul))] ?? ""); var__main_i = (step + 1).ToString(cul);}
 ;   __main_obn();
 ;return "";}
@@ -347,6 +345,7 @@ private string __main_button6_click() {
 string var__main_i = ""; try{ __main_list2.Items.Clear();
 var__main_i = "0"; double stop = __main_list1.Items.Count-1; for (double step = double.Parse(var__main_i,b4p.cul); step <= stop; step++)
 {__main_list2.Items.Add(__main_list1.Items[(int)((var__main_i == "") ? 0 : double.Parse(var__main_i, b4p.cul))].ToString()); var__main_i = (step + 1).ToString(cul);}
+; __main_obn();
 ;return "";}
 catch(Exception ex) {ShowError(ex, "__main_button6_click");return "";}
 }
@@ -395,9 +394,9 @@ catch(Exception ex) {ShowError(ex, "__main_menu1_click");return "";}
 /// </summary>
 private string __main_button3_click() {
 // Answering No skips everything, including the refresh.
-string var__main_i = ""; string var__main_m = ""; string var__main_j = ""; try{ if (MessageBox.Show("Вы уверены?", "Зачистка", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes){var__main_proc = __main_a.GetProcesses();
+string var__main_i = ""; string var__main_m = ""; string var__main_j = ""; try{ if (MessageBox.Show("Вы уверены?", "Зачистка", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes){__main_arproc.Clear(); __main_arload.Clear(); var__main_proc = __main_a.GetProcesses();
  
- var__main_i = "0"; double stop = ((Array)var__main_proc).GetLength(0)-2; for (double step = double.Parse(var__main_i,b4p.cul); step <= stop; step++)
+ var__main_i = "0"; double stop = ((Array)var__main_proc).GetLength(0)-1; for (double step = double.Parse(var__main_i,b4p.cul); step <= stop; step++)
 {__main_arproc.Add(((string[])var__main_proc)[(int)((var__main_i == "") ? 0 : double.Parse(var__main_i, b4p.cul))] ?? ""); var__main_i = (step + 1).ToString(cul);}
 // Saved names are read fresh from the file, and the trailing line-ending piece is skipped as in
 // the other loaders.
