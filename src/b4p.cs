@@ -320,11 +320,11 @@ try{        System.Windows.Forms.Cursor.Current=bool.Parse("true".ToLower(cul))?
 catch(Exception ex) {ShowError(ex, "__main_button2_click");return "";}
 }
 /// <summary>
-/// Start-up: show the form, load the saved kept list, create the dzHW instance and list the running
-/// processes.
+/// Start-up: show the form, load the saved kept list (an empty settings.ini is written if there is
+/// none yet), create the dzHW instance and list the running processes.
 /// </summary>
 private string __main_app_start() {
-string var__main_m = ""; string var__main_i = ""; string var__main_j = ""; try{ __main_form1.show();    htStreams.Add("_main_v", new CStreamReader(Path.Combine(b4pdir, "settings.ini"), Encoding.UTF8));var__main_m = ((System.IO.StreamReader)htStreams["_main_v"]).ReadToEnd();if (htStreams.Contains("_main_v")) {((IStream)htStreams["_main_v"]).Close();htStreams.Remove("_main_v");GC.Collect();};var__main_load = var__main_m.Split(",".ToCharArray());
+string var__main_m = ""; string var__main_i = ""; string var__main_j = ""; try{ __main_form1.show(); if (!File.Exists(Path.Combine(b4pdir, "settings.ini"))) File.WriteAllText(Path.Combine(b4pdir, "settings.ini"), "");    htStreams.Add("_main_v", new CStreamReader(Path.Combine(b4pdir, "settings.ini"), Encoding.UTF8));var__main_m = ((System.IO.StreamReader)htStreams["_main_v"]).ReadToEnd();if (htStreams.Contains("_main_v")) {((IStream)htStreams["_main_v"]).Close();htStreams.Remove("_main_v");GC.Collect();};var__main_load = var__main_m.Split(",".ToCharArray());
      var__main_j = "0"; double stop = ((Array)var__main_load).GetLength(0)-2; for (double step = double.Parse(var__main_j,b4p.cul); step <= stop; step++)
 {__main_list2.Items.Add(((string[])var__main_load)[(int)((var__main_j == "") ? 0 : double.Parse(var__main_j, b4p.cul))] ?? ""); var__main_j = (step + 1).ToString(cul);}
  // If an instance is already registered, its name entry is dropped before the new instance takes

@@ -21,7 +21,8 @@ public class JobTests : IDisposable {
 
     void Start(string processes, string settings) {
         File.WriteAllText(Path.Combine(dir, "processes.txt"), processes);
-        File.WriteAllText(Path.Combine(dir, "settings.ini"), settings);
+        if (settings == null) File.Delete(Path.Combine(dir, "settings.ini"));
+        else File.WriteAllText(Path.Combine(dir, "settings.ini"), settings);
         program = new Thread(() => app = new b4p(new string[0]));
         program.SetApartmentState(ApartmentState.STA);
         program.Start();
@@ -83,6 +84,14 @@ public class JobTests : IDisposable {
         Assert.Equal(new[] { "b.exe" }, Items("__main_list2"));
         Assert.Equal("Все процессы: 3", Label("__main_label1"));
         Assert.Equal("Ост. процессы: 1", Label("__main_label2"));
+        // On a first start there is no settings.ini yet: the kept list is empty and refresh works.
+        Dispose();
+        form = null;
+        Start("a.exe\n", null);
+        Assert.Equal(new[] { "a.exe" }, Items("__main_list1"));
+        Assert.Equal("Ост. процессы: 0", Label("__main_label2"));
+        Click("__main_button1");
+        Assert.Equal(1, Get(() => Application.OpenForms.Count));
     }
 
     [Fact]
